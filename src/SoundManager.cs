@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour {
+	private AudioSource audioSource;
+	public AudioClip BGAudioClip;
+
+    /// <summary>
+    /// Replaced by the scene component in Awake; calls made before that go to an object with no
+    /// AudioSource.
+    /// </summary>
+    public static SoundManager instance = new SoundManager();
+    private static bool isHaveAudio = false;
+    public static int SoundOn = 1;
+
+	private SoundManager () {
+	}
+
+	/// <summary>
+	/// Last Awake wins, so a second SoundManager in a later scene replaces instance.
+	/// </summary>
+	void Awake(){
+		instance = this;
+		this.audioSource = this.gameObject.AddComponent<AudioSource> ();
+        int isSoundOn = PlayerPrefs.GetInt(Global.SoundOn);
+    }
+
+	void Start(){
+        // Decides from the static SoundOn, which starts at 1, not from the stored preference.
+        if(SoundOn == 1)
+        {
+            PlayBGAudio();
+        } else {
+            PauseBGAudio();
+        }
+		// Kept across scene loads so music continues and instance stays valid.
+		DontDestroyOnLoad (this.gameObject);
+	}
+
+	public void PlayBGAudio(){
+		this.audioSource.clip = this.BGAudioClip;
+		this.audioSource.loop = true;
+		this.audioSource.Play();
+        // Playing or pausing also persists the choice, so callers need not store it.
+        PlayerPrefs.SetInt(Global.SoundOn, 1);
+    }
+
+	public void PauseBGAudio(){
+		this.audioSource.clip = this.BGAudioClip;
+		this.audioSource.loop = true;
+		this.audioSource.Pause();
+        PlayerPrefs.SetInt(Global.SoundOn, 0);
+    }
+
+}
