@@ -718,7 +718,7 @@ public class GameCtr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
                     Debug.Log("位置： " + Input.mousePosition.y + " ,状态 ：" + Global.PlayerStatus);
                 }
             }
-            else if (Input.mousePosition.x - XLastPos < -80)
+            else if (Input.mousePosition.x - XCheckRightOrLeftPos < -80)
             {
                 Global.PlayerStatus = Global.DirectionType.ToLeft;
                 XLastPos = Input.mousePosition.x;
@@ -726,7 +726,7 @@ public class GameCtr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
                 // Locks input so one swipe gives exactly one jump.
                 IsJumping = true;
             }
-            else if (Input.mousePosition.x - XLastPos > 80)
+            else if (Input.mousePosition.x - XCheckRightOrLeftPos > 80)
             {
                 Global.PlayerStatus = Global.DirectionType.ToRight;
                 XLastPos = Input.mousePosition.x;
@@ -752,8 +752,6 @@ public class GameCtr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
     // 鼠标按下
     public void OnPointerDown(PointerEventData eventData)
     {
-        // The press sets XCheckRightOrLeftPos, but the side check reads XLastPos, which keeps its
-        // value from the last move.
         XCheckRightOrLeftPos = eventData.pressPosition.x;
         YLastPos = eventData.pressPosition.y;
         if (DBG)

@@ -121,6 +121,14 @@ public class Player : MonoBehaviour
 
     public void playUpDownAudio()
     {
+        if (!Global.IsEffectOpen || isMovePlayAudio)
+        {
+            return;
+        }
+        isMovePlayAudio = true;
+        UpDownMoveAudioSource.clip = UpDownMoveAudioClip;
+        UpDownMoveAudioSource.loop = true;
+        UpDownMoveAudioSource.Play();
     }
 
     /// <summary>

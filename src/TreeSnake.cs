@@ -173,7 +173,7 @@ public class TreeSnake : MonoBehaviour
                     worm.sprite = this.DieFrames[dieCntTmp];
                     if (dieCntTmp == DieFrames.Length - 1)
                     {
-                        Destroy(this.gameObject);
+                        DestroyWorm();
                     }
                 }
                 dieCnt ++;
