@@ -20,10 +20,10 @@ static class Play
         Host.Launch(scene, PrefsFile);
     }
 
-    public static GameCtr StartRun(int seed, params string[] spawners) => StartRun(seed, new string[0], spawners);
+    public static GameCtr StartRun(int seed, params string[] spawners) => StartRunWith(new string[0], seed, spawners);
 
     /// <summary>Game scene, guide already seen, then `start` with only the named spawners on.</summary>
-    public static GameCtr StartRun(int seed, string[] prefs, params string[] spawners)
+    public static GameCtr StartRunWith(string[] prefs, int seed, params string[] spawners)
     {
         Launch("Game", prefs.Append("OpenUserGuide=1").ToArray());
         Host.Run("seed " + seed);
@@ -109,7 +109,7 @@ static class Play
     /// <summary>A run that stomps a common beetle (2 points), dies, and shows the ending.</summary>
     public static GameCtr EndRun(params string[] prefs)
     {
-        GameCtr game = StartRun(2, prefs, "BeetleCommon");
+        GameCtr game = StartRunWith(prefs, 2, "BeetleCommon");
         Stomp("BeetleCommon");
         Die("BeetleCommon");
         Assert.True(Until(() => Find("CanvasEnding") != null, 1));
