@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -64,13 +65,13 @@ public static class Host
             case null:
                 break;
             case "wait" when words.Length == 2:
-                Wait(float.Parse(words[1]));
+                Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "click" when words.Length == 2:
                 Click(words[1]);
                 break;
             case "swipe" when words.Length >= 2:
-                Swipe(words[1], words.Length > 2 ? float.Parse(words[2]) : 0);
+                Swipe(words[1], words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0);
                 break;
             case "state":
                 Console.Write(State());

@@ -15,7 +15,7 @@ static class Play
     /// <summary>A fresh launch at scene, with the given prefs ("Key=1" lines).</summary>
     public static void Launch(string scene, params string[] prefs)
     {
-        PrefsFile = Path.GetTempFileName();
+        PrefsFile = Path.Combine(Path.GetTempPath(), $"playerprefs-{Environment.ProcessId}.txt");
         File.WriteAllLines(PrefsFile, prefs);
         Host.Launch(scene, PrefsFile);
     }

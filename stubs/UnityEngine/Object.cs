@@ -131,7 +131,6 @@ namespace UnityEngine
 
     public enum Space
     {
-        World,
         Self
     }
 
