@@ -259,6 +259,7 @@ public class JobTests
         Play.Stomp("BeetleCommon");
         Assert.Equal(2, Global.score);
         Play.Die("BeetleCommon");
+        float died = Time.time;
         GameObject player = Play.Find("CanvasPlayer/player");
         Assert.True(Play.Playing(player, "die"));
         Assert.False(player.GetComponent<BoxCollider2D>().enabled);
@@ -269,6 +270,7 @@ public class JobTests
         Assert.StartsWith("Die", Play.Sprite("CanvasPlayer/player"));
         Assert.True(Play.PlayerAt.y < y);
         Assert.True(Play.Until(() => Play.Find("CanvasEnding") != null, 0.5f));
+        Assert.InRange(Time.time - died, 0.48f, 0.54f);
 
         Assert.Equal("2", Play.Text("CanvasEnding/score"));
         Assert.Equal("2", Play.Text("CanvasEnding/currentscore"));
