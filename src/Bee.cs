@@ -46,7 +46,7 @@ public class Bee : MonoBehaviour
 
 	// 碰撞系统
 	void OnTriggerEnter2D(Collider2D collision){
-		if (collision.name.Equals ("player")) {
+		if (collision.name.Equals ("player") && !IsDead) {
 			// Only a downward-moving player kills the bee; any other contact kills the player.
 			if (Global.PlayerStatus == Global.DirectionType.ToDown) {
 				Debug.Log ("虫子死掉");

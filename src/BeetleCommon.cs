@@ -149,7 +149,7 @@ public class BeetleCommon : MonoBehaviour
     // 碰撞系统
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.name.Equals("player"))
+        if (collision.name.Equals("player") && !IsDead)
         {
             // Stomp gives 2 points; side or upward contact ends the game.
             if (Global.PlayerStatus == Global.DirectionType.ToDown)

@@ -256,7 +256,7 @@ public class Grasshopper : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.name.Equals("player"))
+        if (collision.name.Equals("player") && !IsDead)
         {
             //碰到players
             if (IsJumping || Global.PlayerStatus != Global.DirectionType.ToDown)

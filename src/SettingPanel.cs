@@ -82,8 +82,8 @@ public class SettingPanel : MonoBehaviour
         BtnCancel = GameObject.Find("Canvas/settingpanel/cancel").GetComponent<Button>();
         Volume = GameObject.Find("Canvas/settingpanel/volume").GetComponent<Image>();
         Effect = GameObject.Find("Canvas/settingpanel/effect").GetComponent<Image>();
-        // A missing key reads as 0, so music shows as off until something stores 1.
-        if(PlayerPrefs.GetInt(Global.SoundOn) == 1)
+        // A missing key reads as on, as SoundManager plays then.
+        if(PlayerPrefs.GetInt(Global.SoundOn, 1) == 1)
         {
             IsVolumeOpen = true;
             Volume.sprite = VolumeOpen;

@@ -16,16 +16,23 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Last Awake wins, so a second SoundManager in a later scene replaces instance.
+	/// First Awake wins: a second SoundManager, from loading its scene again, switches itself off
+	/// and goes, so instance keeps the one that plays.
 	/// </summary>
 	void Awake(){
+		if (isHaveAudio) {
+			this.enabled = false;
+			Destroy(this.gameObject);
+			return;
+		}
+		isHaveAudio = true;
 		instance = this;
 		this.audioSource = this.gameObject.AddComponent<AudioSource> ();
-        int isSoundOn = PlayerPrefs.GetInt(Global.SoundOn);
+        SoundOn = PlayerPrefs.GetInt(Global.SoundOn, 1);
     }
 
 	void Start(){
-        // Decides from the static SoundOn, which starts at 1, not from the stored preference.
+        // Decides from the stored preference, read in Awake; with none stored the music is on.
         if(SoundOn == 1)
         {
             PlayBGAudio();

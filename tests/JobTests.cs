@@ -401,6 +401,24 @@ public class JobTests
         Assert.Equal("Game", Engine.SceneName);
         Assert.Same(manager, Play.Find("SoundManager"));
         Assert.True(music.isPlaying);
+
+        // Home loaded again, through the ending: the first manager still plays, and pauses.
+        SceneManager.LoadScene("Ending");
+        Host.Wait(0.02f);
+        Host.Click("Canvas/backhome");
+        Host.Click("Canvas/setting");
+        Host.Click("Canvas/settingpanel/volume");
+        Assert.Single(Engine.Roots.Where(root => root.name == "SoundManager"));
+        Assert.False(music.isPlaying);
+
+        // Music turned off stays off at the next launch.
+        Host.Quit();
+        Host.Launch("Home", Play.PrefsFile);
+        Host.Wait(0.04f);
+        Assert.False(Play.Find("SoundManager").GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("SoundOn"));
+        Host.Click("Canvas/setting");
+        Assert.Equal("VolumeClose", Play.Sprite("Canvas/settingpanel/volume"));
     }
 
     [Fact]
