@@ -192,6 +192,7 @@ public class GameCtr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
     /// </summary>
     public void CreateCoroutines()
     {
+        cnt = 0;
         BeetleCommonGenerateTimeFrom = 0.8f;
         BeetleCommonGenerateTimeTo = 1.2f;
         BeetleHornGenerateTimeFrom = 4;

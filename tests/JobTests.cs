@@ -308,6 +308,8 @@ public class JobTests
     public void Replay_goes_home_and_start_begins_a_new_run()
     {
         GameCtr game = Play.EndRun();
+        // The stage timer that ran at the death ends while the ending shows.
+        Host.Wait(12 - Time.time);
         Host.Click("CanvasEnding/replay");
         Assert.Null(Play.Find("CanvasEnding"));
         Assert.Equal("2", Play.Text("CanvasHome/score"));
@@ -408,7 +410,7 @@ public class JobTests
         Host.Click("Canvas/backhome");
         Host.Click("Canvas/setting");
         Host.Click("Canvas/settingpanel/volume");
-        Assert.Single(Engine.Roots.Where(root => root.name == "SoundManager"));
+        Assert.Single(Engine.Roots, root => root.name == "SoundManager");
         Assert.False(music.isPlaying);
 
         // Music turned off stays off at the next launch.
